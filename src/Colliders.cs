@@ -1996,7 +1996,7 @@ public class Colliders : MonoBehaviour {
                     options = false;
                     option = 1;
                 }
-                if (GUI.Button(new Rect(Screen.width * 0.1f, Screen.height - (Screen.width * 0.33f), Screen.width - (Screen.width * 0.2f), Screen.width * 0.07f), mensaje[i].Substring(mensaje[i].IndexOf("|") + 1, mensaje[i].LastIndexOf("|") - mensaje[i].IndexOf("|") - 1), mbutton))
+                else if (GUI.Button(new Rect(Screen.width * 0.1f, Screen.height - (Screen.width * 0.33f), Screen.width - (Screen.width * 0.2f), Screen.width * 0.07f), mensaje[i].Substring(mensaje[i].IndexOf("|") + 1, mensaje[i].LastIndexOf("|") - mensaje[i].IndexOf("|") - 1), mbutton))
                 {
                     mensaje[i] = "0: " + mensaje[i].Substring(mensaje[i].IndexOf("|") + 1, mensaje[i].LastIndexOf("|") - mensaje[i].IndexOf("|") - 1);
                     dialogin = true;

@@ -23,8 +23,8 @@ public class Personajes : MonoBehaviour {
 	private string[] nom = {"?","Flurry","Phyxius","Zapphire","Kery","Yuna","Árual"};
 	// Use this for initialization
 	void Start () {
-		// Slot 0 shows the name saved under "Nombre" in place of the placeholder.
-		nom[0] = PlayerPrefs.GetString("Nombre");
+		// Slot 0 shows the current slot's name ("Nombre" + slot) in place of the placeholder.
+		nom[0] = PlayerPrefs.GetString("Nombre" + PlayerPrefs.GetInt("slot"));
 		Screen.orientation = ScreenOrientation.Portrait;
 		int tiempoInt = int.Parse(System.DateTime.Now.ToString("HH"));
 		
