@@ -71,7 +71,10 @@ public class Sesion
             default:
                 return "no entiendo «" + linea + "»\n";
         }
+        GameObject antes = Engine.Objects[0];
         if (!Engine.Quitting) Engine.Frame();
+        // A scene loaded at the end of that frame shows itself in the next one.
+        if (Engine.Objects[0] != antes) Engine.Frame();
         return Pantalla();
     }
 

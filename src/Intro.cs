@@ -38,7 +38,6 @@ public class Intro : MonoBehaviour
 
 		void Start ()
 		{			
-				PlayerPrefs.SetInt("nivel3",68);
 				anim = GetComponent<Animator> ();	
 				AnimatorStateInfo  anItemp = anim.GetCurrentAnimatorStateInfo (0);
 				// Restarts the current state at a random normalized time, so the idle animation
@@ -110,6 +109,8 @@ public class Intro : MonoBehaviour
 								personajes = true;
 								estatua.SetActive (false);
 								anim.SetBool ("movin", false);
+								pos = 0;
+								bloqueado = false;
 								pj [0].SetActive (true);
 								menu = false;	
 								sure = false;

@@ -71,7 +71,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text) => Press(text);
         public static bool Button(Rect position, string text, GUIStyle style) => Press(text);
         public static bool Button(Rect position, Texture image) => Press(image.name);
-        public static void Label(Rect position, string text) => drawing.Add(("label", text));
+        public static void Label(Rect position, string text) => drawing.Add(("label", text ?? ""));
 
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) =>
             drawing.Add(("texture", image.name));
@@ -80,7 +80,7 @@ namespace UnityEngine
 
         static bool Press(string text)
         {
-            drawing.Add(("button", text));
+            drawing.Add(("button", text ?? ""));
             if (!inClickPass || click != text) return false;
             click = null;
             return true;

@@ -44,15 +44,37 @@ sealed class Partida : IDisposable
     /// <summary>Nueva Partida in the first slot: level 0 and the intro open.</summary>
     public void Nueva() => Hacer("click Nueva Partida", "click Vacío");
 
+    /// <summary>A game saved in slot 1 at that level (with the given prefs set before), loaded from the title.</summary>
+    public static Partida Cargada(int nivel, params (string clave, object valor)[] mas)
+    {
+        string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+        PlayerPrefs.UseFile(prefs);
+        PlayerPrefs.SetInt("slot", 1);
+        PlayerPrefs.SetString("Nombre1", "Ana");
+        PlayerPrefs.SetInt("nivel1", nivel);
+        foreach (var (clave, valor) in mas)
+            if (valor is int entero) PlayerPrefs.SetInt(clave, entero);
+            else if (valor is float real) PlayerPrefs.SetFloat(clave, real);
+            else PlayerPrefs.SetString(clave, (string)valor);
+        var partida = new Partida(prefs: prefs);
+        partida.Hacer("click Cargar Partida", "click Ana");
+        return partida;
+    }
+
     /// <summary>
     /// Clicks through the open dialogue until it closes, half a second apart, answering each
     /// choice with the next of the options; returns every line shown.
     /// </summary>
-    public string Dialogo(params int[] opciones)
+    public string Dialogo(params int[] opciones) => Avanzar(int.MaxValue, opciones);
+
+    /// <summary>Clicks on that many lines of the open dialogue, half a second apart.</summary>
+    public string Pasar(int lineas) => Avanzar(lineas, new int[0]);
+
+    string Avanzar(int lineas, int[] opciones)
     {
         string mostrado = "";
         int elegida = 0;
-        for (int vuelta = 0; vuelta < 500; vuelta++)
+        for (int vuelta = 0; vuelta < 500 && lineas > 0; vuelta++)
         {
             var botones = GUI.drawn.SkipWhile(d => d.text != "pause").Skip(1).TakeWhile(d => d.kind == "button").Select(d => d.text).ToList();
             if (botones.Count == 3 && botones[0].EndsWith(" a"))
@@ -61,10 +83,12 @@ sealed class Partida : IDisposable
             {
                 mostrado += botones[0] + "\n";
                 Hacer("click " + botones[0], "wait 0.5");
+                lineas--;
             }
             else return mostrado;
         }
-        throw new InvalidOperationException("the dialogue did not close");
+        if (lineas > 0) throw new InvalidOperationException("the dialogue did not close");
+        return mostrado;
     }
 
     /// <summary>Touches the trigger, waits out a notice, presses the talk button and talks it through.</summary>
