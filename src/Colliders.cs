@@ -3034,8 +3034,8 @@ public class Colliders : MonoBehaviour {
         option = 0;
         // Mode 0 saves the position on every level change.
         if (PlayerPrefs.GetInt("autosave") == 0) SavePositions();
-        // The save button comes back 10 s after a level change, except when entering level 1.
-        if (n != 1) Invoke("ReSave", 10);
+        // The save button comes back 5 s after a level change, except when entering level 1.
+        if (n != 1) Invoke("ReSave", 5);
         dialogin = false;
     }
 

@@ -44,7 +44,7 @@ sealed class Partida : IDisposable
     /// <summary>Nueva Partida in the first slot: level 0 and the intro open.</summary>
     public void Nueva() => Hacer("click Nueva Partida", "click Vacío");
 
-    /// <summary>A game saved in slot 1 at that level (with the given prefs set before), loaded from the title.</summary>
+    /// <summary>A game saved in slot 1 at that level (with the given prefs set before), loaded from the title and set up.</summary>
     public static Partida Cargada(int nivel, params (string clave, object valor)[] mas)
     {
         string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
@@ -57,7 +57,7 @@ sealed class Partida : IDisposable
             else if (valor is float real) PlayerPrefs.SetFloat(clave, real);
             else PlayerPrefs.SetString(clave, (string)valor);
         var partida = new Partida(prefs: prefs);
-        partida.Hacer("click Cargar Partida", "click Ana");
+        partida.Hacer("click Cargar Partida", "click Ana", "wait 0.1");
         return partida;
     }
 

@@ -33,7 +33,6 @@ public class TituloTests
     {
         using var p = Partida.Cargada(7, ("fecha1", "23 / Abril"), ("x1", 100f), ("y1", 41f), ("z1", -50f), ("ry1", 90f),
             ("muro1", 1), ("banco1", 1), ("setas1", 1));
-        p.Hacer("wait 0.1");
         Transform alfa = p.Objeto("Alfa").transform;
         Assert.Equal((100f, 41f, -50f, 90f), (alfa.position.x, alfa.position.y, alfa.position.z, alfa.eulerAngles.y));
         Assert.True(p.Muestra("23 / Abril"));
@@ -104,15 +103,18 @@ public class TituloTests
         Assert.True(Engine.Quitting);
     }
 
-    /// <summary>Cargar Partida is there once a slot was chosen, and lists only names of two or more characters.</summary>
+    /// <summary>Cargar Partida is there once a slot was chosen, lists only names of two or more characters, and each slot loads its own level.</summary>
     [Fact]
     public void ListaDeRanurasParaCargar()
     {
-        using var p = Partida.Cargada(3, ("fecha1", "22 / Abril"), ("Nombre2", "B"), ("Nombre3", "Lu"), ("fecha3", "24 / Abril"));
+        using var p = Partida.Cargada(3, ("fecha1", "22 / Abril"), ("Nombre2", "B"), ("Nombre3", "Lu"), ("fecha3", "24 / Abril"), ("nivel3", 12));
         p.Hacer("click pause");
         Assert.True(p.Boton("Cargar Partida"));
         p.Hacer("click Cargar Partida");
         Assert.Equal(new[] { "Atrás", "Ana (22 / Abril)", "Lu (24 / Abril)" }, GUI.drawn.FindAll(d => d.kind == "button").ConvertAll(d => d.text));
+        p.Hacer("click Lu");
+        Assert.Equal((3, 12), (PlayerPrefs.GetInt("slot"), p.Nivel));
+        Assert.True(p.Muestra("Ve a casa de Zapphire"));
     }
 
     [Fact]
