@@ -64,6 +64,7 @@ namespace UnityEngine
         public static readonly List<(string kind, string text)> drawn = new List<(string, string)>();
         static readonly List<(string, string)> drawing = new List<(string, string)>();
         static string click;
+        static bool inClickPass;
 
         /// <summary>For the start: the next frame's button drawn with this text or texture name fires.</summary>
         public static void Click(string text) => click = text;
@@ -87,7 +88,6 @@ namespace UnityEngine
         }
 
         internal static bool clicking => click != null;
-        static bool inClickPass;
 
         internal static void BeginFrame(bool clickPass)
         {
