@@ -112,7 +112,6 @@ namespace UnityEngine
     {
         static int level = 3;
         public static void SetQualityLevel(int index) => level = index;
-        public static int GetQualityLevel() => level;
     }
 
     public static class SystemInfo
