@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -127,7 +126,7 @@ public class OtrosTests
     [Fact]
     public void Job20_EscenaPersonajesConElNombreDeLaRanura()
     {
-        string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+        string prefs = Partida.ArchivoNuevo();
         new Partida(android: true, prefs: prefs).Hacer("click Nueva Partida", "click Vacío", "type Ana", "click pause", "click Nueva Partida", "click Vacío", "type Marisol");
         Assert.Equal(2, PlayerPrefs.GetInt("slot"));
         using (var p = new Partida("Personajes", android: true, prefs: prefs))

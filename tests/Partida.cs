@@ -18,11 +18,14 @@ sealed class Partida : IDisposable
 
     public Partida(string escena = "Main", bool android = false, string prefs = null)
     {
-        this.prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+        this.prefs = prefs ?? ArchivoNuevo();
         Colliders.yunamove = false;
         NPCCollider.parata = false;
         Sesion = new Sesion(escena, this.prefs, android);
     }
+
+    /// <summary>A PlayerPrefs file of a test's own, not there yet.</summary>
+    public static string ArchivoNuevo() => Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
 
     /// <summary>Runs the commands in turn; the screen after the last one.</summary>
     public string Hacer(params string[] ordenes)
@@ -47,7 +50,7 @@ sealed class Partida : IDisposable
     /// <summary>A game saved in slot 1 at that level (with the given prefs set before), loaded from the title and set up.</summary>
     public static Partida Cargada(int nivel, params (string clave, object valor)[] mas)
     {
-        string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+        string prefs = ArchivoNuevo();
         PlayerPrefs.UseFile(prefs);
         PlayerPrefs.SetInt("slot", 1);
         PlayerPrefs.SetString("Nombre1", "Ana");
