@@ -49,6 +49,12 @@ public class Sesion
                 GameObject otro = Engine.Objects.FirstOrDefault(o => o.tag == numeros[0]) ?? new GameObject(numeros[0]) { tag = numeros[0] };
                 Engine.Touch(quien, otro, partes[0] == "enter");
                 break;
+            case "ground":
+                // The engine's physics tells whether the player stands on the ground; here the command does.
+                CharacterController pies = Engine.Objects.FirstOrDefault(o => o.tag == "Alfa")?.GetComponent<CharacterController>();
+                if (pies == null || (resto != "yes" && resto != "no")) return "no entiendo «" + linea + "»\n";
+                pies.isGrounded = resto == "yes";
+                break;
             case "drag":
                 if (numeros.Length != 2 || !Numero(numeros[0], out float dx) || !Numero(numeros[1], out float dy)) return "no entiendo «" + linea + "»\n";
                 Input.Fingers(dx, dy, Dedo(640, 360, dx, dy));

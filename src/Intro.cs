@@ -118,6 +118,7 @@ public class Intro : MonoBehaviour
 						if (GUI.Button (new Rect (10, Screen.height - 150, 300, 60), "Mapa")) {		
 								showmap = true;				
 								menu = false;
+								sure = false;
 						}				
 						if (GUI.Button (new Rect (10, Screen.height - 80, 300, 60), "Opciones")) {								
 								ajustes = true;

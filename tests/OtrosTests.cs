@@ -56,20 +56,17 @@ public class OtrosTests
     public void Job17_VueloAleteosYAterrizaje()
     {
         using var p = Partida.Cargada(2);
-        CharacterController suelo = p.Objeto("Alfa").GetComponent<CharacterController>();
         Animator alfa = p.Objeto("Alfa").GetComponent<Animator>();
         p.Hacer("key space");
         Assert.Equal(1, alfa.GetInteger("Flying"));
         Assert.Equal(new Vector3(1, -1, 0).ToString(), Physics.gravity.ToString());
         p.Hacer("wait 0.7");
         Assert.True(p.Objeto("Alfa").transform.position.y > 40);
-        suelo.isGrounded = false;
-        p.Hacer("wait 0.7");
+        p.Hacer("ground no", "wait 0.7");
         Assert.Equal(5, Iconos());
         p.Hacer("key space");
         Assert.Equal(4, Iconos());
-        suelo.isGrounded = true;
-        p.Hacer("wait 1.2");
+        p.Hacer("ground yes", "wait 1.2");
         Assert.Equal(2, alfa.GetInteger("Flying"));
         Assert.Equal(new Vector3(1, -9.81f, 0).ToString(), Physics.gravity.ToString());
         p.Hacer("key space");
@@ -83,14 +80,10 @@ public class OtrosTests
     public void SinDespegarEnElAireYCincoAleteosComoMucho()
     {
         using var p = Partida.Cargada(2);
-        CharacterController suelo = p.Objeto("Alfa").GetComponent<CharacterController>();
         Animator alfa = p.Objeto("Alfa").GetComponent<Animator>();
-        suelo.isGrounded = false;
-        p.Hacer("key space");
+        p.Hacer("ground no", "key space");
         Assert.Equal(0, alfa.GetInteger("Flying"));
-        suelo.isGrounded = true;
-        p.Hacer("key space", "wait 0.7");
-        suelo.isGrounded = false;
+        p.Hacer("ground yes", "key space", "wait 0.7", "ground no");
         for (int aleteo = 4; aleteo >= 0; aleteo--)
         {
             p.Hacer("key space", "wait 1.1");

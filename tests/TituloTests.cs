@@ -97,7 +97,7 @@ public class TituloTests
         p.Hacer("click Nueva Partida", "key Escape", "click Personajes", "key Escape");
         Assert.True(p.Boton("Nueva Partida"));
         Assert.True(p.Objeto("estatua").activeSelf);
-        p.Hacer("key Escape");
+        p.Hacer("key Escape", "click Mapa", "click Atrás", "key Escape");
         Assert.False(Engine.Quitting);
         p.Hacer("key Escape");
         Assert.True(Engine.Quitting);
