@@ -33,6 +33,7 @@ public class Intro : MonoBehaviour
 		private float touchDelta = 0f, speedTouch0 = 0f, speedTouch1 = 0f;
 		
 		private int pos;
+		private Vector3 camPos;
 		private int slot;
 		private bool newGame, slots, ajustes, sure = false, bloqueado, showmap;
 
@@ -111,6 +112,7 @@ public class Intro : MonoBehaviour
 								anim.SetBool ("movin", false);
 								pos = 0;
 								bloqueado = false;
+								camPos = c.transform.position;
 								pj [0].SetActive (true);
 								menu = false;	
 								sure = false;
@@ -222,7 +224,7 @@ public class Intro : MonoBehaviour
 						if (bloqueado)
 								GUI.Label (new Rect (Screen.width / 2 - 300, 10, 600, 50), "Bloqueado");
 						// Back must undo everything entering this view changed, including the
-						// pinch-zoom field of view.
+						// pinch-zoom field of view and the drag's camera move.
 						if (GUI.Button (new Rect (Screen.width - 250, 100, 250, 60), "Atrás")) {									
 								menu = true;		
 								personajes = false;
@@ -230,6 +232,7 @@ public class Intro : MonoBehaviour
 								anim.SetBool ("movin", true);
 								pj [pos].SetActive (false);
 								c.fieldOfView = 60;
+								c.transform.position = camPos;
 						}
 						if (GUI.Button (new Rect (50, Screen.height - 100, 150, 60), "<")) {
 								pj [pos].SetActive (false);	
@@ -241,6 +244,8 @@ public class Intro : MonoBehaviour
 								// index set to 1. A locked position still moves pos but activates
 								// no model.
 								if (PlayerPrefs.GetInt ("pj" + pos) == 1 || pos == 0) {
+										if (pos == 7)
+												nom [7] = "Ako";
 										bloqueado = false;
 										pj [pos].SetActive (true);	
 								} else
@@ -253,8 +258,8 @@ public class Intro : MonoBehaviour
 								if (pos == 8)
 										pos = 0;
 								if (PlayerPrefs.GetInt ("pj" + pos) == 1 || pos == 0) {			
-										// Only the ">" direction reveals the last name. Once set,
-										// it stays in nom.
+										// Reaching 7 unlocked, either way, reveals the last name.
+										// Once set, it stays in nom.
 										if (pos == 7)
 												nom [7] = "Ako";
 					
@@ -360,6 +365,7 @@ public class Intro : MonoBehaviour
 						anim.SetBool ("movin", true);
 						pj [pos].SetActive (false);
 						c.fieldOfView = 60;
+						c.transform.position = camPos;
 				} else if (slots && Input.GetKeyUp (KeyCode.Escape)) {
 						slots = false;
 						menu = true;	
@@ -367,6 +373,9 @@ public class Intro : MonoBehaviour
 				} else if (ajustes && Input.GetKeyUp (KeyCode.Escape)) {
 						ajustes = false;
 						menu = true;	
+				} else if (showmap && Input.GetKeyUp (KeyCode.Escape)) {
+						showmap = false;
+						menu = true;
 				} else if (menu && Input.GetKeyUp (KeyCode.Escape)) {
 						if (sure) {
 							Debug.Log ("exit");

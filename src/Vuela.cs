@@ -70,6 +70,8 @@ public class Vuela : MonoBehaviour {
 				Invoke ("DesFlap", 0.1f);
 				salt = 15f;
 				amunt = true;
+				// The lift-off's pending Avall would cut this flap's rise short.
+				CancelInvoke("Avall");
 				Invoke("Avall",1);
 				Invoke("StopFlying",1f);
 			}

@@ -73,6 +73,9 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, due = Engine.now + time });
         }
 
+        /// <summary>Drops this behaviour's pending invokes of that method.</summary>
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(p => p.owner == this && p.method == methodName);
+
         public void StartCoroutine(string methodName)
         {
             MethodInfo method = Engine.Method(GetType(), methodName, 0);

@@ -145,7 +145,7 @@ public class TituloTests
         p.Hacer("key Escape", "click Personajes");
         Assert.True(p.Muestra("Ana"));
         p.Hacer("click <");
-        Assert.True(p.Muestra("?"));
+        Assert.True(p.Muestra("Ako"));
         Assert.False(p.Muestra("Bloqueado"));
         Assert.True(p.Objeto("modelo7").activeSelf);
         p.Hacer("click >", "click >", "click >", "click >", "click >", "click >", "click >", "click >");
