@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: the story played through the start, each route after the sculpture to its end.</summary>
+/// <summary>The story played through the start, each route after the sculpture to its end.</summary>
 public class HistoriaTests
 {
     /// <summary>A new game up to the sculpture's talk at level 5, route 1 (levels 2 to 4) on the way.</summary>
@@ -23,7 +23,7 @@ public class HistoriaTests
     }
 
     [Fact]
-    public void Job10_RutaDeViento_DelSeisAlVeintiseis()
+    public void RutaDeViento_DelSeisAlVeintiseis()
     {
         using var p = new Partida();
         string visto = HastaLaEscultura(p);
@@ -61,7 +61,7 @@ public class HistoriaTests
     }
 
     [Fact]
-    public void Job10_RutaDeTierra_DelTreintaAlCuarentaYCinco()
+    public void RutaDeTierra_DelTreintaAlCuarentaYCinco()
     {
         using var p = new Partida();
         string visto = HastaLaEscultura(p);
@@ -93,7 +93,7 @@ public class HistoriaTests
     }
 
     [Fact]
-    public void Job10_RutaDeFuego_DelCincuentaAlSesentaYNueve()
+    public void RutaDeFuego_DelCincuentaAlSesentaYNueve()
     {
         using var p = new Partida();
         string visto = HastaLaEscultura(p);

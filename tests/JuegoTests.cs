@@ -1,13 +1,13 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8, 9 and 11 to 15: the game in scene "Main" (Colliders).</summary>
+/// <summary>The game in scene "Main" (Colliders).</summary>
 public class JuegoTests
 {
     static string Posicion(Partida p, string nombre) => p.Objeto(nombre).transform.position.ToString();
 
     [Fact]
-    public void Job8_IntroDelNivel0()
+    public void IntroDelNivel0()
     {
         using var p = new Partida();
         p.Hacer("wait 1");
@@ -33,7 +33,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job9_LineasConNombreRetratoYAnimacion()
+    public void LineasConNombreRetratoYAnimacion()
     {
         using var p = new Partida();
         p.Nueva();
@@ -72,7 +72,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job11_GuardarYPausa()
+    public void GuardarYPausa()
     {
         using var p = Partida.Cargada(7);
         p.Hacer("wait 9.8");
@@ -111,7 +111,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job12_SentarseEnElBancoYLevantarse()
+    public void SentarseEnElBancoYLevantarse()
     {
         using var p = Partida.Cargada(7);
         p.Hacer("enter banco3", "click Sentar");
@@ -126,7 +126,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job13_ZonasCerradasRespawnYEsculturas()
+    public void ZonasCerradasRespawnYEsculturas()
     {
         using var p = Partida.Cargada(2);
         p.Hacer("enter AguaT");
@@ -153,7 +153,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job14_ObjetosQueDesbloqueanPersonajes()
+    public void ObjetosQueDesbloqueanPersonajes()
     {
         using var p = Partida.Cargada(2);
         p.Hacer("enter ItemA");
@@ -166,7 +166,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job15_AyudaALos180sYCaidaDelNivel44()
+    public void AyudaALos180sYCaidaDelNivel44()
     {
         using var p = Partida.Cargada(44);
         p.Hacer("wait 179.8");

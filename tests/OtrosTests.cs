@@ -2,14 +2,14 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16 to 20: the companion, flight, the fade, the wings and the gallery scene.</summary>
+/// <summary>The companion, flight, the fade, the wings and the gallery scene.</summary>
 public class OtrosTests
 {
     static float Rumbo(Transform desde, Transform hacia) =>
         (float)((Math.Atan2(hacia.position.x - desde.position.x, hacia.position.z - desde.position.z) * 180 / Math.PI + 360) % 360);
 
     [Fact]
-    public void Job16_YunaVaHastaSuCasaYSeDetiene()
+    public void YunaVaHastaSuCasaYSeDetiene()
     {
         using var p = Partida.Cargada(6);
         Transform yuna = p.Objeto("Yuna").transform;
@@ -53,7 +53,7 @@ public class OtrosTests
     static int Iconos() => GUI.drawn.FindAll(d => d.text == "shot").Count;
 
     [Fact]
-    public void Job17_VueloAleteosYAterrizaje()
+    public void VueloAleteosYAterrizaje()
     {
         using var p = Partida.Cargada(2);
         Animator alfa = p.Objeto("Alfa").GetComponent<Animator>();
@@ -95,7 +95,7 @@ public class OtrosTests
     }
 
     [Fact]
-    public void Job18_FundidoDesdeNegroEnUnSegundo()
+    public void FundidoDesdeNegroEnUnSegundo()
     {
         using var p = new Partida();
         CanvasGroup fundido = p.Objeto("fade").GetComponent<CanvasGroup>();
@@ -107,7 +107,7 @@ public class OtrosTests
     }
 
     [Fact]
-    public void Job19_CadaAlaConSuVelocidad()
+    public void CadaAlaConSuVelocidad()
     {
         using var p = new Partida();
         float alas = p.Objeto("alas").GetComponent<Animator>().speed, alasYuna = p.Objeto("alasYuna").GetComponent<Animator>().speed;
@@ -117,7 +117,7 @@ public class OtrosTests
     }
 
     [Fact]
-    public void Job20_EscenaPersonajesConElNombreDeLaRanura()
+    public void EscenaPersonajesConElNombreDeLaRanura()
     {
         string prefs = Partida.ArchivoNuevo();
         new Partida(android: true, prefs: prefs).Hacer("click Nueva Partida", "click Vacío", "type Ana", "click pause", "click Nueva Partida", "click Vacío", "type Marisol");

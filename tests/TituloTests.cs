@@ -2,11 +2,11 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 7: the title screen of scene "Main" (Intro).</summary>
+/// <summary>The title screen of scene "Main" (Intro).</summary>
 public class TituloTests
 {
     [Fact]
-    public void Job1_MenuDelTituloYAjustesDeLaPrimeraVez()
+    public void MenuDelTituloYAjustesDeLaPrimeraVez()
     {
         using var p = new Partida();
         Assert.Equal(new[] { ("texture", "logo"), ("button", "Nueva Partida"), ("button", "Personajes"), ("button", "Mapa"), ("button", "Opciones") }, GUI.drawn);
@@ -17,7 +17,7 @@ public class TituloTests
     }
 
     [Fact]
-    public void Job2_NuevaPartidaFueraDeAndroid()
+    public void NuevaPartidaFueraDeAndroid()
     {
         using var p = new Partida();
         p.Hacer("click Nueva Partida");
@@ -29,7 +29,7 @@ public class TituloTests
     }
 
     [Fact]
-    public void Job3_CargarPartidaReanudaLaRanura()
+    public void CargarPartidaReanudaLaRanura()
     {
         using var p = Partida.Cargada(7, ("fecha1", "23 / Abril"), ("x1", 100f), ("y1", 41f), ("z1", -50f), ("ry1", 90f),
             ("muro1", 1), ("banco1", 1), ("setas1", 1));
@@ -42,7 +42,7 @@ public class TituloTests
     }
 
     [Fact]
-    public void Job4_GaleriaDelTitulo()
+    public void GaleriaDelTitulo()
     {
         using var p = new Partida();
         p.Hacer("click Personajes");
@@ -63,7 +63,7 @@ public class TituloTests
     }
 
     [Fact]
-    public void Job5_Mapa()
+    public void Mapa()
     {
         using var p = new Partida();
         p.Hacer("click Mapa");
@@ -73,7 +73,7 @@ public class TituloTests
     }
 
     [Fact]
-    public void Job6_OpcionesGuardadasYLeidasPorElJuego()
+    public void OpcionesGuardadasYLeidasPorElJuego()
     {
         using var p = new Partida();
         p.Hacer("click Opciones", "click Sonido Activado : Sí", "click Auto guardado : Sí", "click Palabrotas : No", "click Cámara : Normal");
@@ -89,7 +89,7 @@ public class TituloTests
     }
 
     [Fact]
-    public void Job7_EscapeVuelveAtrasYEnElMenuSale()
+    public void EscapeVuelveAtrasYEnElMenuSale()
     {
         using var p = new Partida();
         p.Hacer("click Opciones", "key Escape");
