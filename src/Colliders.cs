@@ -140,10 +140,10 @@ public class Colliders : MonoBehaviour {
             lvl = PlayerPrefs.GetInt("nivel" + slot);
             if (PlayerPrefs.GetFloat("x" + slot) != 0 && lvl > 0)
             {
-                float raw = PlayerPrefs.GetFloat("x" + slot);
+                float rox = PlayerPrefs.GetFloat("x" + slot);
                 float roy = PlayerPrefs.GetFloat("y" + slot);
                 float roz = PlayerPrefs.GetFloat("z" + slot);
-                Vector3 posi = new Vector3(raw, roy, roz);
+                Vector3 posi = new Vector3(rox, roy, roz);
 
                 // Only yaw is restored; pitch and roll are forced to 0 so the character stands
                 // upright.
@@ -1955,8 +1955,8 @@ public class Colliders : MonoBehaviour {
                 // The first character of each line must be a single digit speaker index. If it
                 // does not parse, no name, portrait or animation is drawn for that line. An empty
                 // line throws here.
-                string donm = mensaje[i].ToCharArray()[0] + string.Empty;
-                if (Int32.TryParse(donm, out lapo))
+                string digito = mensaje[i][0] + string.Empty;
+                if (Int32.TryParse(digito, out lapo))
                 {
 
                 if (anim)

@@ -40,10 +40,9 @@ public class Intro : MonoBehaviour
 		void Start ()
 		{			
 				anim = GetComponent<Animator> ();	
-				AnimatorStateInfo  anItemp = anim.GetCurrentAnimatorStateInfo (0);
 				// Restarts the current state at a random normalized time, so the idle animation
 				// does not always begin on its first frame.
-				anim.Play (anItemp.fullPathHash, -1, Random.Range (0.0f, 1.0f));
+				anim.Play (anim.GetCurrentAnimatorStateInfo (0).fullPathHash, -1, Random.Range (0.0f, 1.0f));
 				Colliders.check = true;		
 				// systemMemorySize is in megabytes, so devices under 600 MB get the lowest quality
 				// level.
@@ -350,7 +349,7 @@ public class Intro : MonoBehaviour
 						}
 						// The map is drawn as a square the height of the screen, anchored
 						// top-left.
-						GUI.DrawTexture (new Rect (0, 0, Screen.height*1f, Screen.height*1f), mapa, ScaleMode.ScaleToFit, true, 0);
+						GUI.DrawTexture (new Rect (0, 0, Screen.height, Screen.height), mapa, ScaleMode.ScaleToFit, true, 0);
 				}
 		}
 
@@ -424,11 +423,11 @@ public class Intro : MonoBehaviour
 												if (touchDelta + varianceInDistance <= 1 && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
 														// Each qualifying frame changes the field of view by
 														// speed degrees, clamped to 15 to 90.
-														c.fieldOfView = Mathf.Clamp (c.fieldOfView + 1 * speed, 15, 90); 
+														c.fieldOfView = Mathf.Clamp (c.fieldOfView + speed, 15, 90); 
 												}
 						
 												if (touchDelta + varianceInDistance > 1 && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
-														c.fieldOfView = Mathf.Clamp (c.fieldOfView - 1 * speed, 15, 90);
+														c.fieldOfView = Mathf.Clamp (c.fieldOfView - speed, 15, 90);
 												}
 										}
 								}

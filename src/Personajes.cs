@@ -79,9 +79,9 @@ public class Personajes : MonoBehaviour {
 			// > 1 and narrows it, so only a clear inward pinch zooms out. Both fingers must move
 			// faster than minPinchSpeed.
 			if ((touchDelta + varianceInDistance <=TOUCH_POINT_SPACE)&& (speedTouch0 > minPinchSpeed) && (speedTouch1 > minPinchSpeed)){
-				selectedCamera.fieldOfView = Mathf.Clamp (selectedCamera.fieldOfView + (1* speed) ,15,90);
+				selectedCamera.fieldOfView = Mathf.Clamp (selectedCamera.fieldOfView + speed,15,90);
 			}if ((touchDelta + varianceInDistance > TOUCH_POINT_SPACE) && (speedTouch0 > minPinchSpeed) && (speedTouch1 > minPinchSpeed)){
-				selectedCamera.fieldOfView = Mathf.Clamp (selectedCamera.fieldOfView - (1* speed) ,15,90);
+				selectedCamera.fieldOfView = Mathf.Clamp (selectedCamera.fieldOfView - speed,15,90);
 			}
 		}
 		// Escape is the Android back key.
